@@ -35,6 +35,11 @@ namespace RichWebUI
         {
             InitializeComponent();
         }
+
+        private void InitializeComponent()
+        {
+            MyDataList.SelectedIndexChanged += new EventHandler(MyDataList_Select);
+        }
         #endregion
 
         public void MyDataList_Select(Object sender, EventArgs e) 

@@ -39,6 +39,11 @@ namespace RichWebUI
         {
             InitializeComponent();
         }
+
+        private void InitializeComponent()
+        {
+            Submit1.ServerClick += new EventHandler(Submit1_ServerClick);
+        }
         #endregion
 
         public void Submit1_ServerClick(Object sender, EventArgs e) 
