@@ -11,7 +11,10 @@ def done(count=0):
 
 
 def nvarchar(value):
-    return b'\xff\xff' if value is None else struct.pack('<H', 2 * len(value)) + value.encode('utf-16-le')
+    if value is None:
+        return b'\xff\xff'
+    text = str(value).encode('utf-16-le')
+    return struct.pack('<H', len(text)) + text
 
 
 class Session(socketserver.StreamRequestHandler):
@@ -58,7 +61,7 @@ class Session(socketserver.StreamRequestHandler):
         for name in names:
             result += struct.pack('<IHBH', 0, 1, 0xe7, 8000) + COLLATION + bytes([len(name)]) + name.encode('utf-16-le')
         for row in rows:
-            result += b'\xd1' + b''.join(nvarchar(None if value is None else str(value)) for value in row)
+            result += b'\xd1' + b''.join(nvarchar(value) for value in row)
         return result + done(len(rows))
 
 
