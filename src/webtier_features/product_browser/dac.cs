@@ -10,17 +10,17 @@ namespace RichWebUI
         {
         }        
         
-        public DataSet getProductTitle( string strCategoly ) 
+        public DataSet getProductTitle( string strCategory ) 
         {                      
             SqlConnection myConnection = new SqlConnection( HttpContext.Current.Application["CONNECTION_STRING"].ToString() );
 
             SqlDataAdapter myCommand;
-            if (strCategoly == "")
+            if (strCategory == "")
                 myCommand = new SqlDataAdapter( "select * from Titles where type = 'business'", myConnection );
             else
             {
                 myCommand = new SqlDataAdapter( "select * from Titles where type = @type", myConnection );
-                myCommand.SelectCommand.Parameters.AddWithValue( "@type", strCategoly ?? "" );
+                myCommand.SelectCommand.Parameters.AddWithValue( "@type", strCategory ?? "" );
             }
             DataSet ds = new DataSet();
 
